@@ -999,6 +999,7 @@ public class UI_Store : MonoBehaviour
         PlayerInfo.Instance.AddDiamond(250, true, delay, duration);
         getItemDirectionManager.GetCoin();
         getItemDirectionManager.GetDiamond();
+        gachaSystem.SetGoldBox();
         for (int i = 0; i < 8; i++)
         {
             getWeaponList.Add(GetRandomWeapon_S());

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// The desert stage's particles.
+/// </summary>
+public class StageDesertInfo : MonoBehaviour
+{
+    public static StageDesertInfo Instance;
+
+    [SerializeField] private ParticleSystem cobra01Particle;
+    [SerializeField] private ParticleSystem cobra02Particle;
+    [SerializeField] private ParticleSystem ammo01Particle;
+    [SerializeField] private ParticleSystem ammo02Particle;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void Cobra01Particle(Vector3 position, int count)
+    {
+        cobra01Particle.transform.position = position;
+        cobra01Particle.Emit(count);
+    }
+
+    public void Cobra02Particle(Vector3 position, int count)
+    {
+        cobra02Particle.transform.position = position;
+        cobra02Particle.Emit(count);
+    }
+
+    public void Ammo01Particle(Vector3 position, int count)
+    {
+        ammo01Particle.transform.position = position;
+        ammo01Particle.Emit(count);
+    }
+
+    public void Ammo02Particle(Vector3 position, int count)
+    {
+        ammo02Particle.transform.position = position;
+        ammo02Particle.Emit(count);
+    }
+}
