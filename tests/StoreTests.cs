@@ -280,3 +280,21 @@ public class StoreTests : SceneTest
         Assert.True(Shown("Store/GachaDirection"));
     }
 }
+
+public class RoyalPackTests : SceneTest
+{
+    [Fact]
+    public void RoyalPackRevealOpensItsBoxAfterAnEarlierRevealClosed()
+    {
+        Load();
+        AppStore.Billing.Paid = true;
+        Find("Store/GachaDirection/GachaSystem").SetActive(false);
+        Get<ShopItems>("PackRoyal").curPrice = 5;
+
+        Get<UI_Store>("Store").BuyRoyalPackSuccess();
+        EngineHost.Run(2.5f);
+
+        Assert.True(Shown("Store/GachaDirection/GachaSystem"));
+        Assert.Equal(8, InventoryManager.Instance.myInventory.weapons.Count);
+    }
+}
