@@ -64,6 +64,15 @@ public class PlayerInfo : MonoBehaviour
         UIMainManager.Instance.ShowDiamond(before, isDirection, delay, duration);
     }
 
+    void AddOnce<T>(List<T> list, T item)
+    {
+        if (!list.Contains(item))
+        {
+            list.Add(item);
+        }
+        SaveData();
+    }
+
     public bool IsHaveCostume(ECostume key)
     {
         return myData.haveCostumes.Contains(key);
@@ -71,11 +80,7 @@ public class PlayerInfo : MonoBehaviour
 
     public void BuyCostume(ECostume key)
     {
-        if (!IsHaveCostume(key))
-        {
-            myData.haveCostumes.Add(key);
-        }
-        SaveData();
+        AddOnce(myData.haveCostumes, key);
     }
 
     public int GetShowCostumeADCount(ECostume key)
@@ -100,11 +105,7 @@ public class PlayerInfo : MonoBehaviour
 
     public void BuyPackge(EStorePack pack)
     {
-        if (!IsBoughtPackge(pack))
-        {
-            myData.boughtPackges.Add(pack);
-        }
-        SaveData();
+        AddOnce(myData.boughtPackges, pack);
     }
 
     public bool IsBuyStarterPack()
@@ -119,11 +120,7 @@ public class PlayerInfo : MonoBehaviour
 
     public void GetPet(EPet pet)
     {
-        if (!IsHavePet(pet))
-        {
-            myData.havePets.Add(pet);
-        }
-        SaveData();
+        AddOnce(myData.havePets, pet);
     }
 
     /// <summary>

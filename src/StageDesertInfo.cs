@@ -19,25 +19,21 @@ public class StageDesertInfo : MonoBehaviour
 
     public void Cobra01Particle(Vector3 position, int count)
     {
-        cobra01Particle.transform.position = position;
-        cobra01Particle.Emit(count);
+        cobra01Particle.EmitAt(position, count);
     }
 
     public void Cobra02Particle(Vector3 position, int count)
     {
-        cobra02Particle.transform.position = position;
-        cobra02Particle.Emit(count);
+        cobra02Particle.EmitAt(position, count);
     }
 
     public void Ammo01Particle(Vector3 position, int count)
     {
-        ammo01Particle.transform.position = position;
-        ammo01Particle.Emit(count);
+        ammo01Particle.EmitAt(position, count);
     }
 
     public void Ammo02Particle(Vector3 position, int count)
     {
-        ammo02Particle.transform.position = position;
-        ammo02Particle.Emit(count);
+        ammo02Particle.EmitAt(position, count);
     }
 }

@@ -16,7 +16,6 @@ public class StageSkyInfo : MonoBehaviour
 
     public void Cloud01Particle(Vector3 position, int count)
     {
-        cloud01Particle.transform.position = position;
-        cloud01Particle.Emit(count);
+        cloud01Particle.EmitAt(position, count);
     }
 }

@@ -17,13 +17,11 @@ public class StageSteamPunkInfo : MonoBehaviour
 
     public void Type03Particle(Vector3 position, int count)
     {
-        type03Particle.transform.position = position;
-        type03Particle.Emit(count);
+        type03Particle.EmitAt(position, count);
     }
 
     public void Type03Particle2(Vector3 position, int count)
     {
-        type03Particle2.transform.position = position;
-        type03Particle2.Emit(count);
+        type03Particle2.EmitAt(position, count);
     }
 }
