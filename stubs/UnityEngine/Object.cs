@@ -119,11 +119,7 @@ namespace UnityEngine
             if (!was && activeInHierarchy)
                 Activate();
             else if (was && !activeInHierarchy)
-            {
-                selfActive = true;
                 Deactivate();
-                selfActive = false;
-            }
         }
 
         public static GameObject Find(string name) =>
