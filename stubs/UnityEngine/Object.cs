@@ -68,8 +68,6 @@ namespace UnityEngine
         public bool activeSelf => selfActive;
         public bool activeInHierarchy => selfActive && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
