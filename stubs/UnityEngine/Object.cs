@@ -32,23 +32,11 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go)
-            {
-                go.Deactivate();
-                go.transform.parent = null;
-                go.MarkDestroyed();
-            }
-            else if (obj is Component c && c.gameObject is not null)
-            {
-                if (c.live)
-                {
-                    c.live = false;
-                    Messages.Send(c, "OnDisable");
-                }
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                EngineHost.components.Remove(c);
-            }
+            // The game destroys whole objects only.
+            var go = (GameObject)obj;
+            go.Deactivate();
+            go.transform.parent = null;
+            go.MarkDestroyed();
         }
 
         public static void DontDestroyOnLoad(Object target)
