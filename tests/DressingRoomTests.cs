@@ -10,12 +10,12 @@ public class DressingRoomTests : SceneTest
 
         Assert.True(Shown("DressingRoom/Slots/HEAD_01/myNameText"));
         Assert.True(Shown("DressingRoom/Slots/HEAD_01/equippedTextObj"));
-        Assert.Equal("3,000", TextOf("DressingRoom/Slots/HEAD_02/priceText"));
+        Assert.Equal("3,000", TextOf("DressingRoom/Slots/HEAD_02/priceTextObj/priceText"));
         Assert.True(Shown("DressingRoom/Slots/HEAD_02/coinObj"));
         Assert.False(Shown("DressingRoom/Slots/HEAD_02/myNameText"));
         Assert.True(Shown("DressingRoom/Slots/HEAD_03/diamondObj"));
         Assert.True(Shown("DressingRoom/Slots/HEAD_04/adsObj"));
-        Assert.Equal("3 剩余", TextOf("DressingRoom/Slots/HEAD_04/priceText"));
+        Assert.Equal("3 剩余", TextOf("DressingRoom/Slots/HEAD_04/priceTextObj/priceText"));
         Assert.Equal("短发", TextOf("DressingRoom/WornHead/myNameText"));
     }
 

@@ -153,6 +153,9 @@ public static class GameScene
     {
         CostumeSlot slot = Add<CostumeSlot>(name, parent);
         slot.gameObject.AddComponent<Button>();
+        GameObject priceTextObj = Child("priceTextObj", slot.transform);
+        Set(slot, "priceTextObj", priceTextObj);
+        Set(slot, "priceText", Add<Text>("priceText", priceTextObj.transform));
         return slot;
     }
 

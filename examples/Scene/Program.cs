@@ -1,5 +1,5 @@
 // The start: loads the game's scenes, then reads commands from standard input and prints what
-// changed on screen after each one.
+// changed on screen after each one; "look [PATH]" prints what is on screen there.
 //   dotnet run --project examples/Scene -- [--sdk AD|IAP] [--channel NAME] [--init]
 using System;
 using System.Collections.Generic;
@@ -27,7 +27,7 @@ string prefsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFol
 Console.WriteLine($"Loading the scene ({sdk}, channel {channel}{(init ? ", wiping the save" : "")}); saves in {prefsFile}");
 GameScene.Load(sdk, channel, init, prefsFile);
 PrintEvents(0);
-Console.WriteLine("Commands: OBJECT METHOD [ARGS] | wait SECONDS | key KEYCODE | quit");
+Console.WriteLine("Commands: OBJECT METHOD [ARGS] | wait SECONDS | key KEYCODE | look [PATH] | quit");
 
 string line;
 while (!EngineHost.HasQuit && (line = Console.ReadLine()) != null)
@@ -45,13 +45,15 @@ while (!EngineHost.HasQuit && (line = Console.ReadLine()) != null)
             EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
         else if (words[0] == "key" && words.Length == 2)
             EngineHost.PressKey(Enum.Parse<KeyCode>(words[1], true));
+        else if (words[0] == "look" && words.Length <= 2)
+            Look(before, words.Length == 2 ? words[1] : null);
         else if (words.Length >= 2)
         {
             Click(words[0], words[1], words.Skip(2).ToArray());
             EngineHost.Frame();
         }
         else
-            Console.WriteLine("? OBJECT METHOD [ARGS] | wait SECONDS | key KEYCODE | quit");
+            Console.WriteLine("? OBJECT METHOD [ARGS] | wait SECONDS | key KEYCODE | look [PATH] | quit");
     }
     catch (Exception e)
     {
@@ -114,11 +116,24 @@ static void PrintChanges(Dictionary<string, string> before, Dictionary<string, s
         bool parentChanged = parent is not null && before.GetValueOrDefault(parent) != after.GetValueOrDefault(parent);
         if (old == value || parentChanged && value is "shown" or "hidden")
             continue;
-        Console.WriteLine(value is "shown" or "hidden" ? $"{value} {key}" : $"{key}: {value}");
+        Console.WriteLine(Line(key, value));
     }
     foreach (string key in before.Keys.Where(k => !after.ContainsKey(k) && before[k] == "shown"))
         Console.WriteLine("gone " + key);
 }
+
+// Everything on screen at the object at that path and under it; without a path, the whole screen.
+static void Look(Dictionary<string, string> screen, string path)
+{
+    var lines = screen.Where(e => path is null || e.Key == path || e.Key.StartsWith(path + "/") || e.Key.StartsWith(path + " "))
+        .OrderBy(e => e.Key, StringComparer.Ordinal);
+    if (!lines.Any())
+        throw new ArgumentException("no object " + path);
+    foreach (var (key, value) in lines)
+        Console.WriteLine(Line(key, value));
+}
+
+static string Line(string key, string value) => value is "shown" or "hidden" ? $"{value} {key}" : $"{key}: {value}";
 
 static void PrintEvents(int from)
 {
