@@ -139,12 +139,14 @@ public class ADManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The background music master volume is set to 0 before the stored onReward event fires.
+    /// The background music is muted while the passed reward runs, then set back to its volume.
     /// </summary>
     public void ShowRewardedVideo(UnityAction onReward)
     {
+        prevBgmVolume = BGMManager.Instance.masterVolume;
         BGMManager.Instance.masterVolume = 0;
-        this.onReward.Invoke();
+        onReward.Invoke();
+        BGMManager.Instance.masterVolume = prevBgmVolume;
     }
     #endregion
     public bool IsNoAds()

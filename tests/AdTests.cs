@@ -124,6 +124,18 @@ public class AdTests : SceneTest
     }
 
     [Fact]
+    public void InstanceWithNoSceneObjectMakesOneThatLastsAndAnswers()
+    {
+        Load();
+        Object.Destroy(Find("SDKManager"));
+
+        SDKManager made = SDKManager.Instance;
+        Assert.Same(made, SDKManager.Instance);
+        Assert.True(made);
+        Assert.Equal("Null", made.GetChanel());
+    }
+
+    [Fact]
     public void OneADManagerPersistsWithItsTrackerAndRecordsLoadedScenes()
     {
         Load();
@@ -132,8 +144,11 @@ public class AdTests : SceneTest
         Assert.NotNull(first.GetComponent<Percent.Event.PercentTracker>());
         Assert.Equal(1, sceneIndex.GetValue(first));
 
-        first.ShowRewardedVideo(() => { });
-        Assert.Equal(0f, BGMManager.Instance.masterVolume);
+        int rewards = 0;
+        BGMManager.Instance.masterVolume = 0.5f;
+        first.ShowRewardedVideo(() => rewards++);
+        Assert.Equal(1, rewards);
+        Assert.Equal(0.5f, BGMManager.Instance.masterVolume);
 
         ADManager second = null;
         EngineHost.LoadScene(2, () => second = new GameObject("ADManager").AddComponent<ADManager>());
